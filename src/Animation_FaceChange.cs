@@ -5,8 +5,8 @@ using UnityEngine;
 /// </summary>
 public class Animation_FaceChange : MonoBehaviour
 {
-    public void SwitchFace(string stFace)
-    {
-        GetComponent<UISprite>().spriteName = stFace;
-    }
+	public void SwitchFace(string stFace)
+	{
+		GetComponent<UISprite>().spriteName = stFace;
+	}
 }

@@ -228,7 +228,7 @@ public class JobTests
     public void SaveDataIsClearedOrFullyUnlocked()
     {
         GameObject obj = new GameObject("Data");
-        obj.AddComponent<GameDataManager>().deleteAllPlayerPrefs();
+        obj.AddComponent<GameDataManager>();
         GameDataManager.Instance._ResultsNo = 4;
         Prefs.SetString("PlayerName", "Ann");
         Prefs.Flush();
