@@ -23,7 +23,7 @@ public class Guidane : MonoBehaviour
     }
 
     //アプリケーション側の広告を制御する
-    private void Start()
+    protected virtual void Start()
     {
         AdsViewSeting.Instance.adsDontView();
     }

@@ -13,8 +13,9 @@ public class Guidane_PlayerEntry : Guidane
 
     #endregion member
 
-    void Start()
+    protected override void Start()
     {
+        base.Start();
         uil_Label.text = PreviewLabs.PlayerPrefs.GetString("PlayerName", "Name");
     }
 

@@ -58,6 +58,11 @@ public class WebCam : MonoBehaviour
     /// </summary>
     void OnDestroy()
     {
+        if (null != webcamTexture)
+        {
+            webcamTexture.Stop();
+            Object.Destroy(webcamTexture);
+        }
         webcamTexture = null;
     }
 
@@ -176,9 +181,9 @@ public class WebCam : MonoBehaviour
         }
         catch (System.Exception e)
         {
-            // Any failure while opening the camera is only logged; the button flag is left
-            // unchanged on this path.
+            // Any failure while opening the camera is only logged, and the buttons are released.
             Debug.Log("ERROR Exception" + e.ToString());
+            BtnActController.AppButtonFlg = true;
             return;
         }
         //来た道を戻る
@@ -296,10 +301,10 @@ public class WebCam : MonoBehaviour
         byte[] bytes = webCamImg.EncodeToPNG();
 
         //要素の破棄
-        webcamTexture = null;
-        webCamImg = null;
         Object.Destroy(webcamTexture);
         Object.Destroy(webCamImg);
+        webcamTexture = null;
+        webCamImg = null;
 
         //指定フォルダへ保存
         File.WriteAllBytes(personnalFolderPath, bytes);
@@ -328,8 +333,8 @@ public class WebCam : MonoBehaviour
         {
             webcamTexture.Stop();
         }
-        webcamTexture = null;
         Object.Destroy(webcamTexture);
+        webcamTexture = null;
 
         //非表示に
         foreach (GameObject Obj in ViewObj)

@@ -18,6 +18,9 @@ public class wallApp_Setting : MonoBehaviour
     void Awake()
     {
         thisUis.spriteName = stWalluisName_Android;
-        thisUis.spriteName = stWalluisName_Android;
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            thisUis.spriteName = stWalluisName_IOS;
+        }
     }
 }

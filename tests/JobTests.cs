@@ -317,7 +317,7 @@ public class JobTests
         Guidane_PlayerEntry entry = EngineHost.Add<Guidane_PlayerEntry>(obj, "uil_Label", label);
         EngineHost.Frame();
         Assert.Equal("Name", label.text);
-        Assert.True(AdsViewSeting.Instance.blView);
+        Assert.False(AdsViewSeting.Instance.blView);
 
         label.text = "Ann";
         entry.CloseGuidane();
@@ -379,6 +379,13 @@ public class JobTests
         cam.StartWebCamera();
         cam.BackCam();
         Assert.False(((WebCamTexture)quad.GetComponent<UITexture>().mainTexture).isPlaying);
+
+        cam.StartWebCamera();
+        WebCamTexture feed = (WebCamTexture)quad.GetComponent<UITexture>().mainTexture;
+        Object.Destroy(cam.gameObject);
+        EngineHost.Frame();
+        Assert.False(feed.isPlaying);
+        Assert.True(feed == null);
     }
 
     [Fact]
@@ -409,5 +416,11 @@ public class JobTests
         GameObject wall = new GameObject("Wall");
         EngineHost.Add<wallApp_Setting>(wall, "thisUis", wall.AddComponent<UISprite>(), "stWalluisName_Android", "Wall_A");
         Assert.Equal("Wall_A", wall.GetComponent<UISprite>().spriteName);
+
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        wall = new GameObject("Wall");
+        EngineHost.Add<wallApp_Setting>(wall, "thisUis", wall.AddComponent<UISprite>(), "stWalluisName_Android", "Wall_A",
+            "stWalluisName_IOS", "Wall_I");
+        Assert.Equal("Wall_I", wall.GetComponent<UISprite>().spriteName);
     }
 }
