@@ -85,7 +85,7 @@ public class Animation_DataLibrary : MonoBehaviour
 			string st_Path="Title_1";
 			// The title pose switches to Title_2 once any of the six result flags
 			// (_bool_ResultFlg[0] to [5]) is set.
-			for (int i=1; i <= 6; i++) {
+			for (int i=1; i <= PrefsDataName.Max_ResultData; i++) {
 				if(PreviewLabs.PlayerPrefs.GetBool(PrefsDataName._bool_ResultFlg[i-1], false))
 				{
 					st_Path="Title_2";

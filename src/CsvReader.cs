@@ -9,8 +9,7 @@ public class CSVReader : MonoBehaviour
 	#region member
 
 	/// <summary>
-	/// Rows per question block; QuestionTextSet uses a literal 5 for the same value, so both must
-	/// change together.
+	/// Rows per question block.
 	/// </summary>
 	private const int TextLineCount = 5;								//読み込み時の２次元配列の 基準数 [X] ｘ [５] ｘ [２]
 
@@ -91,7 +90,7 @@ public class CSVReader : MonoBehaviour
 	private string[,,] QuestionTextSet(string[,] TextS)
 	{
 		//事前にサイズを取得
-		string[,,] SetText = new string[TextS.GetLength(0) / 5, 5, 2];
+		string[,,] SetText = new string[TextS.GetLength(0) / TextLineCount, TextLineCount, 2];
 
 		//Arrya 添え字
 		int intLoadTextCountIndex = 0;

@@ -59,7 +59,7 @@ public class GalleryCintroller : MonoBehaviour
 
         // i runs 1 to 6 to match the six PrefsDataName keys at index i - 1; each row sits 95 units
         // below the previous, so row 6 is at y = -475.
-        for (int i = 1; i <= 6; i++)
+        for (int i = 1; i <= PrefsDataName.Max_ResultData; i++)
         {
             GameObject Temp;
 

@@ -50,7 +50,7 @@ public class GalleryCintroller_Mini : MonoBehaviour
 
         string stRankCode = string.Empty;
 
-        for (int i = 1; i <= 6; i++)
+        for (int i = 1; i <= PrefsDataName.Max_ResultData; i++)
         {
             GameObject Temp;
 

@@ -28,7 +28,7 @@ public class GameDataManager : MonoBehaviour
 
      public void setAllPlayerPrefs()
      {
-         for (int i = 0; i < 6; i++)
+         for (int i = 0; i < PrefsDataName.Max_ResultData; i++)
          {
              PreviewLabs.PlayerPrefs.SetBool(PrefsDataName._bool_ResultFlg[i], true);
              // Unlocks all six results with values 10 to 60, (i + 1) * 10 each, and flushes before

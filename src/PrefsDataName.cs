@@ -8,7 +8,7 @@ public class PrefsDataName{
     /// </summary>
     public const int Max_ResultData = 6;
 
-    public static string[] _bool_ResultFlg = new string[6]
+    public static string[] _bool_ResultFlg = new string[Max_ResultData]
     {
         "ResultFlg01",
         "ResultFlg02",
@@ -19,7 +19,7 @@ public class PrefsDataName{
     };
 
 
-    public static string[] _int_ResultValue = new string[6]
+    public static string[] _int_ResultValue = new string[Max_ResultData]
     {
         "ResultValue01",
         "ResultValue02",
