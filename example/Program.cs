@@ -1,6 +1,6 @@
 // The start: plays the engine's part. It builds the objects that the scenes would hold, with the
 // values that their inspectors would set, runs frames, fires the buttons and animation events, and
-// prints what each job did. Usage: Example Question.csv Results.csv NameList.csv
+// prints what each part did. Usage: Example Question.csv Results.csv NameList.csv
 using System;
 using System.IO;
 using System.Linq;
@@ -16,14 +16,14 @@ public static class Program
         GameObject managers = new GameObject("Managers");
         object[] csv = { "CSV_Question", Csv(args[0]), "CSV_Results", Csv(args[1]), "CSV_NameList", Csv(args[2]) };
         EngineHost.Add<CSVReader>(managers, csv);
-        Print(1, "CSVReader", GameManager.LoadText.GetLength(0) + " questions, first \"" + GameManager.LoadText[0, 0, 0]
+        Print("CSVReader", GameManager.LoadText.GetLength(0) + " questions, first \"" + GameManager.LoadText[0, 0, 0]
             + "\"; " + GameManager.LoadResultsText.GetLength(0) + " results; " + GameManager.LoadNameListText.GetLength(0) + " names");
         EngineHost.Add<CSVReader>(managers, csv);
 
         GameDataManager data = managers.AddComponent<GameDataManager>();
         string before = PreviewLabs.PlayerPrefs.GetString("PlayerName", "none");
         data.deleteAllPlayerPrefs();
-        Print(8, "GameDataManager", "deleteAllPlayerPrefs: PlayerName \"" + before + "\" -> \""
+        Print("GameDataManager", "deleteAllPlayerPrefs: PlayerName \"" + before + "\" -> \""
             + PreviewLabs.PlayerPrefs.GetString("PlayerName", "none") + "\"");
         managers.AddComponent<GameManager>();
         Animation_Manager chara = Characters(managers);
@@ -32,26 +32,26 @@ public static class Program
             "stWalluisName_IOS", "Wall_IOS", "stWalluisName_Android", "Wall_Android");
         AutoScaleQuad quad = new GameObject("Background").AddComponent<AutoScaleQuad>();
         EngineHost.Frame();
-        Print(4, "AutoScaleQuad", "scale " + quad.transform.localScale + " for size 5 at " + Screen.width + "x" + Screen.height);
-        Print(9, "GameManager", "sounds " + string.Join(", ", Object.FindObjectsOfType(typeof(AudioSource)).Select(s => s.name)));
-        Print(13, "wallApp_Setting", "wall sprite " + wall.GetComponent<UISprite>().spriteName);
+        Print("AutoScaleQuad", "scale " + quad.transform.localScale + " for size 5 at " + Screen.width + "x" + Screen.height);
+        Print("GameManager", "sounds " + string.Join(", ", Object.FindObjectsOfType(typeof(AudioSource)).Select(s => s.name)));
+        Print("wallApp_Setting", "wall sprite " + wall.GetComponent<UISprite>().spriteName);
 
         GameManager.Brack_OUT();
         UIWidget overlay = GameObject.FindGameObjectWithTag("EffectPanel").transform.FindChild("Effect_Brack(Clone)").GetComponent<UIWidget>();
         EngineHost.Run(0.4f);
         float half = overlay.alpha;
         EngineHost.Run(0.45f);
-        Print(9, "Brack_OUT", "overlay alpha 0 -> " + half.ToString("0.00") + " at 0.4 s; removed at the end: " + (overlay == null));
+        Print("Brack_OUT", "overlay alpha 0 -> " + half.ToString("0.00") + " at 0.4 s; removed at the end: " + (overlay == null));
 
         chara.ChangeCharaStand(EnumCharaType.TopScene, 1);
         chara.ChangeCharaStand(EnumCharaType.Type_C, 2);
         chara.ChangeCharaStand(EnumCharaType.RANDOM, 3);
-        Print(2, "Portraits", Portraits(chara));
+        Print("Portraits", Portraits(chara));
         GameObject old = chara.AmData[1].goCharaAnimation;
         chara.ChangeCharaStand(EnumCharaType.Nolmal_2, 2);
         chara.Stop_Animation(2);
         EngineHost.Frame();
-        Print(2, "Portraits", "slot 2 replaced (old gone: " + (old == null) + "), slot 3 stopped: " + Portraits(chara));
+        Print("Portraits", "slot 2 replaced (old gone: " + (old == null) + "), slot 3 stopped: " + Portraits(chara));
 
         Mini(main);
         #endregion
@@ -60,12 +60,12 @@ public static class Program
         data._ResultsNo = 3;
         data._Percentage = 87.5f;
         data.setAllPlayerPrefs();
-        Print(8, "GameDataManager", "all results unlocked, level " + Application.loadedLevelName + ", top scene cleared: " + (chara == null)
+        Print("GameDataManager", "all results unlocked, level " + Application.loadedLevelName + ", top scene cleared: " + (chara == null)
             + ", carried: _ResultsNo " + GameDataManager.Instance._ResultsNo + ", _Percentage " + GameDataManager.Instance._Percentage);
         main = Scene("SceneTop");
         chara = Characters(new GameObject("Managers"));
         chara.ChangeCharaStand(EnumCharaType.TopScene, 1);
-        Print(2, "Portraits", "title after an unlock: " + Portraits(chara));
+        Print("Portraits", "title after an unlock: " + Portraits(chara));
 
         UILabel label = new GameObject("Label").AddComponent<UILabel>();
         GameObject entry = new GameObject("PlayerEntry");
@@ -75,7 +75,7 @@ public static class Program
         label.text = "Player One";
         playerEntry.CloseGuidane();
         EngineHost.Run(0.8f);
-        Print(11, "Guidane_PlayerEntry", "showed \"" + shown + "\", saved \"" + PreviewLabs.PlayerPrefs.GetString("PlayerName", "") + "\", closed: "
+        Print("Guidane_PlayerEntry", "showed \"" + shown + "\", saved \"" + PreviewLabs.PlayerPrefs.GetString("PlayerName", "") + "\", closed: "
             + (entry == null) + ", game buttons released: " + BtnActController.GameButtonFlg);
         #endregion
 
@@ -86,7 +86,7 @@ public static class Program
         EngineHost.Add<GalleryCintroller>(main, "ParentObj_1", list);
         float alpha = GameObject.FindGameObjectWithTag("EffectPanel").transform.FindChild("Effect_Brack(Clone)").GetComponent<UIWidget>().alpha;
         EngineHost.Frame();
-        Print(6, "GalleryCintroller", "scene-move flag " + data._SceneMoveFlg + ", fade from alpha " + alpha + ", buttons released: "
+        Print("GalleryCintroller", "scene-move flag " + data._SceneMoveFlg + ", fade from alpha " + alpha + ", buttons released: "
             + BtnActController.AppButtonFlg + ", rows " + Rows(list, row => row.transform.FindChild("img").GetComponent<UISprite>().spriteName));
         Mini(main);
         #endregion
@@ -109,7 +109,7 @@ public static class Program
             even.ChangeAnimation();
         }
         EngineHost.Frame();
-        Print(3, "Animation_Even", "face " + face + ", random face kept with no RandomFace: " + portrait.GetComponent<UISprite>().spriteName
+        Print("Animation_Even", "face " + face + ", random face kept with no RandomFace: " + portrait.GetComponent<UISprite>().spriteName
             + ", SE_Button playing: " + AudioManager.Instance.transform.FindChild("SE_Button").GetComponent<AudioSource>().isPlaying
             + ", after four ChangeAnimation: " + Portraits(chara));
 
@@ -122,9 +122,9 @@ public static class Program
         GameObject effect = new GameObject("Effect2");
         effect.AddComponent<EndAnimeTarget>().EndEvent_SetString("CloseGuidane");
         EngineHost.Frame();
-        Print(5, "EndAnimeTarget", "EndEvent and EndEvent_SetString pressed CloseGuidane on MainPanel; effects removed: " + (effect == null));
+        Print("EndAnimeTarget", "EndEvent and EndEvent_SetString pressed CloseGuidane on MainPanel; effects removed: " + (effect == null));
         EngineHost.Run(0.8f);
-        Print(10, "Guidane", "ads shown while open: " + ads + "; after two presses (SkipCount 1) closed: " + (guidane == null)
+        Print("Guidane", "ads shown while open: " + ads + "; after two presses (SkipCount 1) closed: " + (guidane == null)
             + ", ads shown: " + AdsViewSeting.Instance.blView + ", main loop resumed: " + GameMain.GameMainFlg);
 
         Application.platform = RuntimePlatform.Android;
@@ -144,12 +144,12 @@ public static class Program
         webCam.EndCam();
         BigGustave.Png png = BigGustave.Png.Open(Path.Combine(Application.persistentDataPath, "PlayerEntry.png"));
         webCam.BackCam();
-        Print(12, "WebCam", "back camera rotation " + back + ", front " + front + "; saved "
+        Print("WebCam", "back camera rotation " + back + ", front " + front + "; saved "
             + png.Width + "x" + png.Height + " PlayerEntry.png, red column at x=" + (png.GetPixel(3, 0).R == 255 ? 3 : 0)
             + " (mirrored), new player: " + GameManager.CameraNewPlayerFlg);
         WebCamTexture.devices = new[] { new WebCamDevice("Front", true, Picture(4, 3)) };
         webCam.StartWebCamera();
-        Print(12, "WebCam", "no back camera: buttons released " + BtnActController.AppButtonFlg);
+        Print("WebCam", "no back camera: buttons released " + BtnActController.AppButtonFlg);
         #endregion
     }
 
@@ -174,7 +174,7 @@ public static class Program
         GameObject list = new GameObject("MiniList");
         GalleryCintroller_Mini mini = EngineHost.Add<GalleryCintroller_Mini>(main, "ParentObj_1", list);
         EngineHost.Frame();
-        Print(7, "GalleryCintroller_Mini", "rows " + Rows(list, row => row.GetComponent<UISprite>().spriteName));
+        Print("GalleryCintroller_Mini", "rows " + Rows(list, row => row.GetComponent<UISprite>().spriteName));
         Object.Destroy(list);
         Object.Destroy(mini);
         EngineHost.Frame();
@@ -214,8 +214,8 @@ public static class Program
         return new TextAsset(File.ReadAllText(path));
     }
 
-    private static void Print(int job, string part, string result)
+    private static void Print(string part, string result)
     {
-        Console.WriteLine(job + ". " + part + ": " + result);
+        Console.WriteLine(part + ": " + result);
     }
 }

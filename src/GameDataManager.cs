@@ -54,7 +54,7 @@ public class GameDataManager : MonoBehaviour
      #region propaty
 
      /// <summary>
-     /// インスタンスのパブリックプロパティ（追加）
+     /// インスタンスのパブリックプロパティ
      /// </summary>
      public static GameDataManager Instance
      {

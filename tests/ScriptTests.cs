@@ -1,5 +1,6 @@
-// One test a job of JOBS.md, through the game's scripts as the start joins them, then the branches
-// that the jobs rest on. The engine's and the scripts' statics are shared: the tests run one at a time.
+// A test for each part of the game, through the game's scripts as the start joins them, then the
+// branches that they rest on. The engine's and the scripts' statics are shared: the tests run one
+// at a time.
 using System;
 using System.IO;
 using System.Linq;
@@ -10,11 +11,11 @@ using Prefs = PreviewLabs.PlayerPrefs;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class ScriptTests
 {
-    public JobTests()
+    public ScriptTests()
     {
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "JobTests", Guid.NewGuid().ToString());
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "ScriptTests", Guid.NewGuid().ToString());
         Application.platform = RuntimePlatform.LinuxPlayer;
         Application.LoadLevel("SceneGameMain");
         BtnActController.AppButtonFlg = BtnActController.GameButtonFlg = GameMain.GameMainFlg = false;
